@@ -70,7 +70,10 @@ namespace CALNERO.SharedUtilities
                 var bitmap = barcodeWriter.Write(cText);
                 cErPicFilePath = cErPicDir + "\\" + cPicFileName + ".png";
                 //保存为PNG到文件
-                bitmap.Save(cErPicFilePath, System.Drawing.Imaging.ImageFormat.Png);
+                using (FileStream fs = new FileStream(cErPicFilePath, FileMode.Create))
+                {
+                    bitmap.Save(fs, System.Drawing.Imaging.ImageFormat.Png);
+                }
                 bitmap.Dispose();
             }
             catch (Exception ex)
@@ -98,7 +101,10 @@ namespace CALNERO.SharedUtilities
                 barcodeWriter.Options = encodingOptions;
                 var bitmap = barcodeWriter.Write(cText);
                 cErPicFilePath = cErPicDir + "\\" + cPicFileName + ".png";
-                bitmap.Save(cErPicFilePath, System.Drawing.Imaging.ImageFormat.Png);
+                using (FileStream fs = new FileStream(cErPicFilePath, FileMode.Create))
+                {
+                    bitmap.Save(fs, System.Drawing.Imaging.ImageFormat.Png);
+                }
                 bitmap.Dispose();
             }
             catch (Exception ex)
@@ -138,7 +144,10 @@ namespace CALNERO.SharedUtilities
                 BarcodeLib.TYPE type = BarcodeLib.TYPE.CODE128;//根据type自动生成图片大小比例
                 image = b.Encode(type, cText);
                 cErPicFilePath = cErPicDir + "\\" + cPicFileName + ".png";
-                image.Save(cErPicFilePath, System.Drawing.Imaging.ImageFormat.Png);
+                using (FileStream fs = new FileStream(cErPicFilePath, FileMode.Create))
+                {
+                    image.Save(fs, System.Drawing.Imaging.ImageFormat.Png);
+                }
                 image = null;
             }
             catch (Exception ex)
