@@ -433,10 +433,15 @@ namespace Aspose.Cells.Drawing
             set { picture.MoveTo(picture.TopLeftCell, picture.GetOffset(XLMarkerPosition.TopLeft).X, (int)Math.Round(value * PixelsPerCm)); }
         }
 
+        /// <summary>
+        /// FreeFloating is kept as a one-cell anchor (moves with its cell, not sized with it):
+        /// ClosedXML writes a free-floating picture at its offset from the sheet's corner, not
+        /// from its cell.
+        /// </summary>
         public PlacementType Placement
         {
             get { return picture.Placement == XLPicturePlacement.MoveAndSize ? PlacementType.MoveAndSize : PlacementType.FreeFloating; }
-            set { picture.Placement = value == PlacementType.MoveAndSize ? XLPicturePlacement.MoveAndSize : XLPicturePlacement.FreeFloating; }
+            set { picture.Placement = value == PlacementType.MoveAndSize ? XLPicturePlacement.MoveAndSize : XLPicturePlacement.Move; }
         }
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using ClosedXML.Excel;
 using ZXing;
 
@@ -10,6 +11,19 @@ namespace CALNERO.SharedUtilities.Tests
     /// <summary>Reading back what the library wrote: code images, printed pages, saved files.</summary>
     internal static class TestFiles
     {
+        static TestFiles()
+        {
+            // A program's base folder ends with a separator, and the library's paths rely on it
+            // (BaseDirectory + "NativePrintFilesHB\\", and the folder of BaseDirectory + "\\PrintFromExcel.exe").
+            // The test domain's base folder lacks it under Mono; this gives it back.
+            string baseDir = AppDomain.CurrentDomain.BaseDirectory;
+            if (!baseDir.EndsWith("/"))
+            {
+                PropertyInfo setup = typeof(AppDomain).GetProperty("SetupInformationNoCopy", BindingFlags.NonPublic | BindingFlags.Instance);
+                ((AppDomainSetup)setup.GetValue(AppDomain.CurrentDomain)).ApplicationBase = baseDir + "/";
+            }
+        }
+
         internal static string BaseDir
         {
             get { return AppDomain.CurrentDomain.BaseDirectory; }
