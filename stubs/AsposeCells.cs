@@ -434,14 +434,14 @@ namespace Aspose.Cells.Drawing
         }
 
         /// <summary>
-        /// FreeFloating is kept as a one-cell anchor (moves with its cell, not sized with it):
-        /// ClosedXML writes a free-floating picture at its offset from the sheet's corner, not
-        /// from its cell.
+        /// Both placements are kept as a one-cell anchor: the picture moves with its cell and keeps
+        /// the size set in points. ClosedXML writes a free-floating picture at its offset from the
+        /// sheet's corner rather than from its cell, and a picture that sizes with its cells needs
+        /// a lower right cell, which it cannot work out from a size in points.
         /// </summary>
         public PlacementType Placement
         {
-            get { return picture.Placement == XLPicturePlacement.MoveAndSize ? PlacementType.MoveAndSize : PlacementType.FreeFloating; }
-            set { picture.Placement = value == PlacementType.MoveAndSize ? XLPicturePlacement.MoveAndSize : XLPicturePlacement.Move; }
+            set { picture.Placement = XLPicturePlacement.Move; }
         }
     }
 }
