@@ -103,11 +103,7 @@ namespace Aspose.Cells
         /// <summary>Replaces this sheet's content with a copy of the source sheet's; the name stays.</summary>
         public void Copy(Worksheet source)
         {
-            string name = Sheet.Name;
-            IXLWorksheet copy = source.Sheet.CopyTo(Sheet.Workbook, Guid.NewGuid().ToString("N").Substring(0, 30), Sheet.Position);
-            Sheet.Delete();
-            copy.Name = name;
-            Sheet = copy;
+            Sheet = XlFiles.ReplaceWithCopy(Sheet, source.Sheet);
         }
     }
 

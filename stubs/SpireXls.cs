@@ -132,11 +132,7 @@ namespace Spire.Xls
         /// <summary>Replaces this sheet's content with a copy of the source sheet's; the name stays.</summary>
         public void CopyFrom(Worksheet source)
         {
-            string name = Sheet.Name;
-            IXLWorksheet copy = source.Sheet.CopyTo(Sheet.Workbook, Guid.NewGuid().ToString("N").Substring(0, 30), Sheet.Position);
-            Sheet.Delete();
-            copy.Name = name;
-            Sheet = copy;
+            Sheet = XlFiles.ReplaceWithCopy(Sheet, source.Sheet);
         }
 
         /// <summary>Writes the table's rows from the given cell on; the header and the flag are not used.</summary>

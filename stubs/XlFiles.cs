@@ -1,6 +1,7 @@
 // Shared by the Aspose.Cells and Spire.Xls replacements in this folder (see README.md): the
 // ClosedXML work both need. Files go through FileStream, so the backslash paths that the
 // library builds are mapped under Mono with MONO_IOMAP=all.
+using System;
 using System.Data;
 using System.Globalization;
 using System.IO;
@@ -59,9 +60,19 @@ namespace Stubs
                 for (int c = 0; c < table.Columns.Count; c++)
                 {
                     object value = table.Rows[r][c];
-                    sheet.Cell(row + r, column + c).Value = XLCellValue.FromObject(value == System.DBNull.Value ? null : value, CultureInfo.CurrentCulture);
+                    sheet.Cell(row + r, column + c).Value = XLCellValue.FromObject(value == DBNull.Value ? null : value, CultureInfo.CurrentCulture);
                 }
             }
+        }
+
+        /// <summary>Puts a copy of the source sheet in the target sheet's place and name; returns the copy.</summary>
+        internal static IXLWorksheet ReplaceWithCopy(IXLWorksheet target, IXLWorksheet source)
+        {
+            string name = target.Name;
+            IXLWorksheet copy = source.CopyTo(target.Workbook, Guid.NewGuid().ToString("N").Substring(0, 30), target.Position);
+            target.Delete();
+            copy.Name = name;
+            return copy;
         }
 
         /// <summary>Places the image in the stream with its top left corner on a 1-based cell.</summary>
