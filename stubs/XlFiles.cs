@@ -19,6 +19,7 @@ namespace Stubs
             {
                 MemoryStream copy = new MemoryStream();
                 stream.CopyTo(copy);
+                copy.Position = 0;
                 return new XLWorkbook(copy);
             }
         }
