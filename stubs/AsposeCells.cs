@@ -272,9 +272,17 @@ namespace Aspose.Cells
             get { return worksheet.Sheet.PageSetup.Margins; }
         }
 
+        /// <summary>A custom size once one is set; else the sheet's own paper, A5 or A4.</summary>
         public PaperSizeType PaperSize
         {
-            get { return paperSize; }
+            get
+            {
+                if (paperSize == PaperSizeType.PaperCustom)
+                {
+                    return paperSize;
+                }
+                return worksheet.Sheet.PageSetup.PaperSize == XLPaperSize.A5Paper ? PaperSizeType.PaperA5 : PaperSizeType.PaperA4;
+            }
             set
             {
                 paperSize = value;
@@ -341,7 +349,7 @@ namespace Aspose.Cells
         {
             string paper = paperSize == PaperSizeType.PaperCustom
                 ? string.Format(CultureInfo.InvariantCulture, "{0:0.###}x{1:0.###}in", CustomWidthInch, CustomHeightInch)
-                : paperSize.ToString();
+                : PaperSize.ToString();
             return string.Format(CultureInfo.InvariantCulture, "{0}\tmargins(in) L={1:0.###} R={2:0.###} T={3:0.###} B={4:0.###}",
                 paper, Margins.Left, Margins.Right, Margins.Top, Margins.Bottom);
         }

@@ -151,23 +151,27 @@ namespace CALNERO.SharedUtilities.Tests
         }
 
         [Fact]
-        public void DoPrintExcelSetsCustomPaperFromMillimetresAndA4WithoutThem()
+        public void DoPrintExcelSetsCustomPaperFromMillimetresAndA4WithoutThemAndKeepsTheFilesPaperForHeightFive()
         {
             string file = Path.Combine(TestFiles.BaseDir, "Templates", "saved-page.xlsx");
             Directory.CreateDirectory(Path.GetDirectoryName(file));
             using (XLWorkbook book = new XLWorkbook())
             {
-                book.AddWorksheet("Sheet1").Cell("A1").Value = "page";
+                IXLWorksheet sheet = book.AddWorksheet("Sheet1");
+                sheet.Cell("A1").Value = "page";
+                sheet.PageSetup.PaperSize = XLPaperSize.A5Paper;
                 book.SaveAs(file);
             }
             string printer = TestFiles.NewPrinter("tp-doprint");
             PrintUsExcelPub.DoPrintExcel(printer, file, "76", "130");
             PrintUsExcelPub.DoPrintExcel(printer, file, "", "");
+            PrintUsExcelPub.DoPrintExcel(printer, file, "", "5");
 
             string[] log = TestFiles.PrintLog(printer);
-            Assert.Equal(2, log.Length);
+            Assert.Equal(3, log.Length);
             Assert.Contains("\t2.9x5.11in\t", log[0]);
             Assert.Contains("\tPaperA4\t", log[1]);
+            Assert.Contains("\tPaperA5\t", log[2]);
         }
     }
 }
