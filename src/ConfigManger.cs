@@ -43,8 +43,8 @@ namespace CALNERO.SharedUtilities
         {
             string[] sPartS = RemoteingURL.Substring(RemoteingURL.IndexOf("://") + 3).Split(':');
             string sIP = sPartS[0];
-            // The port is read here but takes no part in the local check.
-            string sPort = sPartS[1];
+            // The port, when the URL has one, is read here but takes no part in the local check.
+            string sPort = sPartS.Length > 1 ? sPartS[1] : string.Empty;
 
             //1.sIP为localhost
             if (sIP.Equals("localhost", StringComparison.CurrentCultureIgnoreCase))
@@ -232,9 +232,8 @@ namespace CALNERO.SharedUtilities
             // next access throws NullReferenceException.
             XmlNode systemServiceModel = doc.DocumentElement.SelectSingleNode("system.serviceModel");
             XmlNode Servicen = systemServiceModel.SelectSingleNode("services");
-            // Each child of services is cast to XmlElement, so a comment or text node there makes
-            // the loop throw InvalidCastException.
-            foreach (XmlElement element in Servicen.ChildNodes)
+            // Only the element children of services are read; comments and text there are skipped.
+            foreach (XmlElement element in Servicen.SelectNodes("*"))
             {
                 string name = element.GetAttribute("name");
                 string contract = element.GetAttribute("contract");
@@ -258,7 +257,7 @@ namespace CALNERO.SharedUtilities
                 if (assComponentFile == null)
                 {
                     //dll文件名
-                    string dllFileName = this.strFileName.Replace(".USVC", ".dll");
+                    string dllFileName = Path.ChangeExtension(this.strFileName, ".dll");
                     // LoadFile needs an absolute path. That holds here because the names come from
                     // Directory.GetFiles on the base directory. The assembly is loaded once per
                     // description and then reused.

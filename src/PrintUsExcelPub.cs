@@ -148,6 +148,7 @@ namespace CALNERO.SharedUtilities
                 {
                     image.Save(fs, System.Drawing.Imaging.ImageFormat.Png);
                 }
+                image.Dispose();
                 image = null;
             }
             catch (Exception ex)
@@ -430,6 +431,8 @@ namespace CALNERO.SharedUtilities
                                         pictures[prevCount].LeftCM = 0.1;
                                         pictures[prevCount].TopCM = 0.1;
                                         pictures[prevCount].Placement = Aspose.Cells.Drawing.PlacementType.FreeFloating;
+                                        thisResp.Dispose();
+                                        st.Dispose();
                                     }
                                 }
                                 Workbook[] arrWorkbook = null;
@@ -838,6 +841,8 @@ namespace CALNERO.SharedUtilities
                                     pictures.Add(iStartRow, iStartCol, iEndRow, iEndCol, st);
                                     pictures[prevCount].Width = printUsExcelParam.iERCodeWidth;
                                     pictures[prevCount].Height = printUsExcelParam.iERCodeHeight;
+                                    thisResp.Dispose();
+                                    st.Dispose();
                                 }
                             }
 
@@ -1035,18 +1040,17 @@ namespace CALNERO.SharedUtilities
                         string cColCellVal = TypeConverter.NullToStr(workSheet.Cells[iColRowIndex, col].Value);
                         if (!string.IsNullOrEmpty(cColCellVal))
                         {
-                            // A data column named "<header>_MEG" is renamed to the header text so
-                            // it can be selected by name. The header is also recorded in
-                            // dicMegCol, so equal consecutive values in that column get merged on
-                            // every page.
+                            // A data column named "<header>_MEG" is selected under that name,
+                            // so the shared table keeps it for the next record. The header is
+                            // recorded in dicMegCol, so equal consecutive values in that column
+                            // get merged on every page.
                             if (printUsExcelParam.DtGridData.Columns.Contains(cColCellVal + "_MEG"))
                             {
-                                printUsExcelParam.DtGridData.Columns[cColCellVal + "_MEG"].ColumnName = cColCellVal;
                                 if (!dicMegCol.ContainsKey(cColCellVal))
                                 {
                                     dicMegCol.Add(cColCellVal, cColCellVal);
                                 }
-                                ColArrInGrid[iColIndex] = cColCellVal;
+                                ColArrInGrid[iColIndex] = cColCellVal + "_MEG";
                             }
                             else
                             {
@@ -1058,9 +1062,12 @@ namespace CALNERO.SharedUtilities
                             // A blank header cell still takes a slot, so the imported table keeps
                             // the template's column positions. A placeholder column is added to
                             // DtGridData for it. That column stays on the shared table after this
-                            // call returns.
+                            // call returns, and later records reuse it.
                             ColArrInGrid[iColIndex] = "ColEmpty" + iColIndex.ToString();
-                            printUsExcelParam.DtGridData.Columns.Add(ColArrInGrid[iColIndex]);
+                            if (!printUsExcelParam.DtGridData.Columns.Contains(ColArrInGrid[iColIndex]))
+                            {
+                                printUsExcelParam.DtGridData.Columns.Add(ColArrInGrid[iColIndex]);
+                            }
                         }
                         iColIndex++;
                     }
@@ -1217,7 +1224,7 @@ namespace CALNERO.SharedUtilities
                         for (int j = iStartRowNo; j < iStartRowNo + iTotalCountInCurPage; j++)
                         {
                             Aspose.Cells.Cell aCell = worksheet.Cells[j, iStartColNo];
-                            string cCurCellValue = aCell.Value.ToString();
+                            string cCurCellValue = TypeConverter.NullToStr(aCell.Value);
                             if (cCurCellValue == cPrevValue)
                             {
                                 iMergeCellCount++;
@@ -1330,12 +1337,11 @@ namespace CALNERO.SharedUtilities
                         {
                             if (printUsExcelParam.DtGridData.Columns.Contains(cColCellVal + "_MEG"))
                             {
-                                printUsExcelParam.DtGridData.Columns[cColCellVal + "_MEG"].ColumnName = cColCellVal;
                                 if (!dicMegCol.ContainsKey(cColCellVal))
                                 {
                                     dicMegCol.Add(cColCellVal, cColCellVal);
                                 }
-                                ColArrInGrid[iColIndex] = cColCellVal;
+                                ColArrInGrid[iColIndex] = cColCellVal + "_MEG";
                             }
                             else
                             {
@@ -1345,7 +1351,10 @@ namespace CALNERO.SharedUtilities
                         else
                         {
                             ColArrInGrid[iColIndex] = "ColEmpty" + iColIndex.ToString();
-                            printUsExcelParam.DtGridData.Columns.Add(ColArrInGrid[iColIndex]);
+                            if (!printUsExcelParam.DtGridData.Columns.Contains(ColArrInGrid[iColIndex]))
+                            {
+                                printUsExcelParam.DtGridData.Columns.Add(ColArrInGrid[iColIndex]);
+                            }
                         }
                         iColIndex++;
                     }
@@ -1465,10 +1474,10 @@ namespace CALNERO.SharedUtilities
                                         {
                                             worksheet.Rows[k][k, iStartColNo].Text =  string.Empty;
                                         }
-                                        // The merge spans from the run's first row to its last row
-                                        // in the header's column.
+                                        // The merge spans from the run's first row to its last row,
+                                        // as many columns wide as the header's merged area.
                                         Spire.Xls.CellRange stRangeMerge = worksheet.Rows[iStartMergeRow][iStartMergeRow, iStartColNo];
-                                        Spire.Xls.CellRange endRangeMerge = worksheet.Rows[iStartMergeRow + iMergeCellCount - 1][iStartMergeRow + iMergeCellCount - 1, iStartColNo];
+                                        Spire.Xls.CellRange endRangeMerge = worksheet.Rows[iStartMergeRow + iMergeCellCount - 1][iStartMergeRow + iMergeCellCount - 1, iStartColNo + iMergeCellInCol - 1];
                                         worksheet.Merge(stRangeMerge, endRangeMerge);
                                         iMergeCellCount = 1;
                                     }
@@ -1485,7 +1494,7 @@ namespace CALNERO.SharedUtilities
                                             worksheet.Rows[k][k, iStartColNo].Text =  string.Empty;
                                         }
                                         Spire.Xls.CellRange stRangeMerge = worksheet.Rows[iStartMergeRow][iStartMergeRow, iStartColNo];
-                                        Spire.Xls.CellRange endRangeMerge = worksheet.Rows[iStartMergeRow + iMergeCellCount - 1][iStartMergeRow + iMergeCellCount - 1, iStartColNo];
+                                        Spire.Xls.CellRange endRangeMerge = worksheet.Rows[iStartMergeRow + iMergeCellCount - 1][iStartMergeRow + iMergeCellCount - 1, iStartColNo + iMergeCellInCol - 1];
                                         worksheet.Merge(stRangeMerge, endRangeMerge);
                                         iMergeCellCount = 1;
                                     }
@@ -1500,7 +1509,7 @@ namespace CALNERO.SharedUtilities
                                         }
 
                                         Spire.Xls.CellRange stRangeMerge = worksheet.Rows[iStartMergeRow][iStartMergeRow, iStartColNo];
-                                        Spire.Xls.CellRange endRangeMerge = worksheet.Rows[iStartMergeRow + iMergeCellCount - 1][iStartMergeRow + iMergeCellCount - 1, iStartColNo];
+                                        Spire.Xls.CellRange endRangeMerge = worksheet.Rows[iStartMergeRow + iMergeCellCount - 1][iStartMergeRow + iMergeCellCount - 1, iStartColNo + iMergeCellInCol - 1];
                                         worksheet.Merge(stRangeMerge, endRangeMerge);
                                         iMergeCellCount = 1;
                                     }
@@ -1522,26 +1531,32 @@ namespace CALNERO.SharedUtilities
         {
             Microsoft.Office.Interop.Excel.Application ExcelApp = (Microsoft.Office.Interop.Excel.Application)
 Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000-000000000046")));
-            ExcelApp.DisplayAlerts = false;
-            ExcelApp.Visible = false;
-            Microsoft.Office.Interop.Excel.Workbooks wbs = ExcelApp.Workbooks;
-            Microsoft.Office.Interop.Excel.Workbook wb = wbs.Open(cPrintFileName, Type.Missing, false, Type.Missing, Type.Missing, Type.Missing,
-                                        Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing
-                                        , Type.Missing, Type.Missing, Type.Missing, Type.Missing);
+            try
+            {
+                ExcelApp.DisplayAlerts = false;
+                ExcelApp.Visible = false;
+                Microsoft.Office.Interop.Excel.Workbooks wbs = ExcelApp.Workbooks;
+                Microsoft.Office.Interop.Excel.Workbook wb = wbs.Open(cPrintFileName, Type.Missing, false, Type.Missing, Type.Missing, Type.Missing,
+                                            Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing
+                                            , Type.Missing, Type.Missing, Type.Missing, Type.Missing);
 
-            wb.PrintOutEx(Type.Missing, Type.Missing, Type.Missing, Type.Missing, printUsExcelParam.cPrintName
-                , Type.Missing, Type.Missing, Type.Missing, Type.Missing);
-            wb.Close(Type.Missing, Type.Missing, Type.Missing);
-            wb = null;
-            wbs.Close();
-            wbs = null;
-            ExcelApp.Quit();
-            // The process is found through the application's window handle after Quit, because
-            // Quit alone may leave the process running while references are still held.
-            KillCurrentExcel(ExcelApp);
-            GC.WaitForPendingFinalizers();
-            ExcelApp = null;
-            GC.Collect();
+                wb.PrintOutEx(Type.Missing, Type.Missing, Type.Missing, Type.Missing, printUsExcelParam.cPrintName
+                    , Type.Missing, Type.Missing, Type.Missing, Type.Missing);
+                wb.Close(Type.Missing, Type.Missing, Type.Missing);
+                wb = null;
+                wbs.Close();
+                wbs = null;
+            }
+            finally
+            {
+                ExcelApp.Quit();
+                // The process is found through the application's window handle after Quit, because
+                // Quit alone may leave the process running while references are still held.
+                KillCurrentExcel(ExcelApp);
+                GC.WaitForPendingFinalizers();
+                ExcelApp = null;
+                GC.Collect();
+            }
         }
 
         /// <summary>

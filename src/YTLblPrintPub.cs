@@ -16,6 +16,15 @@ namespace CALNERO.SharedUtilities
         private static readonly ILog loggerPrintLbl = LoggerManager.Current.GetLogger(typeof(YTLblPrintPub));
 
         /// <summary>
+        /// The file that label page p (0-based) is saved to: the first page goes to the save path
+        /// itself, each later page beside it with its page number, e.g. labels_2.xlsx.
+        /// </summary>
+        private static string PageSavePath(string cExcelSavePath, int p)
+        {
+            return p == 0 ? cExcelSavePath : Path.ChangeExtension(cExcelSavePath, null) + "_" + (p + 1).ToString() + Path.GetExtension(cExcelSavePath);
+        }
+
+        /// <summary>
         /// sbdym条码标签打印
         /// </summary>
         /// <param name="sError"></param>
@@ -35,7 +44,7 @@ namespace CALNERO.SharedUtilities
                     WebClient client = new WebClient();
 
                     // Each call gets its own GUID-named folder under ERPIC, so concurrent calls
-                    // never share image files. The folder is not removed here.
+                    // never share image files. The folder is removed once every page is done.
                     string cExcelQrCodeTempDir = AppDomain.CurrentDomain.BaseDirectory + "\\ERPIC\\" + Guid.NewGuid().ToString();
                     if (!Directory.Exists(cExcelQrCodeTempDir))
                     {
@@ -180,7 +189,7 @@ namespace CALNERO.SharedUtilities
                                         Stream stream = new MemoryStream(bt);
                                         // Decoding the image here makes bytes that are not an
                                         // image throw before anything is added to the sheet.
-                                        System.Drawing.Image.FromStream(stream);
+                                        System.Drawing.Image.FromStream(stream).Dispose();
                                         // The count is taken before Add, so index points at the
                                         // picture just inserted.
                                         int index = pictures.Count;
@@ -233,17 +242,18 @@ namespace CALNERO.SharedUtilities
                         // user at the screen.
                         printOptions.PrintWithStatusDialog = false;
                         SheetRender sheetRender = new SheetRender(worksheetTemp, printOptions);
-                        // An empty save path means print to cPrintName. Otherwise every page is
-                        // saved to the same path, so the file ends up holding the last page.
+                        // An empty save path means print to cPrintName. Otherwise each page is
+                        // saved to its own file (see PageSavePath).
                         if (string.IsNullOrEmpty(custPrintLblUsExcelParam.cExcelSavePath))
                         {
                             sheetRender.ToPrinter(custPrintLblUsExcelParam.cPrintName);
                         }
                         else
                         {
-                            workbookTemp.Save(custPrintLblUsExcelParam.cExcelSavePath);
+                            workbookTemp.Save(PageSavePath(custPrintLblUsExcelParam.cExcelSavePath, p));
                         }
                     }
+                    Directory.Delete(cExcelQrCodeTempDir, true);
                 }
             }
             catch (Exception ex)
@@ -407,7 +417,7 @@ namespace CALNERO.SharedUtilities
 
                                         byte[] bt = client.DownloadData(qrImageFilepath);
                                         Stream stream = new MemoryStream(bt);
-                                        System.Drawing.Image.FromStream(stream);
+                                        System.Drawing.Image.FromStream(stream).Dispose();
                                         int index = pictures.Count;
                                         pictures.Add(x1, y1, x2, y2, stream);
                                         pictures[index].WidthPt = custPrintLblUsExcelParam.iERCodeWidth;
@@ -474,9 +484,10 @@ namespace CALNERO.SharedUtilities
                         }
                         else
                         {
-                            workbookTemp.Save(custPrintLblUsExcelParam.cExcelSavePath);
+                            workbookTemp.Save(PageSavePath(custPrintLblUsExcelParam.cExcelSavePath, p));
                         }
                     }
+                    Directory.Delete(cExcelQrCodeTempDir, true);
                 }
             }
             catch (Exception ex)
@@ -631,7 +642,7 @@ namespace CALNERO.SharedUtilities
 
                                         byte[] bt = client.DownloadData(qrImageFilepath);
                                         Stream stream = new MemoryStream(bt);
-                                        System.Drawing.Image.FromStream(stream);
+                                        System.Drawing.Image.FromStream(stream).Dispose();
                                         int index = pictures.Count;
                                         pictures.Add(x1, y1, x2, y2, stream);
                                         pictures[index].WidthPt = custPrintLblUsExcelParam.iERCodeWidth;
@@ -700,9 +711,10 @@ namespace CALNERO.SharedUtilities
                         }
                         else
                         {
-                            workbookTemp.Save(custPrintLblUsExcelParam.cExcelSavePath);
+                            workbookTemp.Save(PageSavePath(custPrintLblUsExcelParam.cExcelSavePath, p));
                         }
                     }
+                    Directory.Delete(cExcelQrCodeTempDir, true);
                 }
             }
             catch (Exception ex)

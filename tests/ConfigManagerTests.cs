@@ -27,6 +27,7 @@ namespace CALNERO.SharedUtilities.Tests
             Directory.CreateDirectory(folder);
             File.WriteAllText(Path.Combine(folder, "Orders.USVC"),
                 "<configuration><system.serviceModel><services>" +
+                "<!-- order services -->" +
                 "<service name=\"Orders.OrderService\" contract=\"Orders.IOrderService\" />" +
                 "<service name=\"Orders.StockService\" contract=\"Orders.IStockService\" />" +
                 "</services></system.serviceModel></configuration>");

@@ -65,7 +65,7 @@ namespace CALNERO.SharedUtilities.Tests
             return param;
         }
 
-        /// <summary>Saves 5 records on one page and returns the saved sheet.</summary>
+        /// <summary>Saves the records and returns the saved first page.</summary>
         private static XLWorkbook Save(LabelPrint print, CustPrintLblUsExcelParam param)
         {
             param.cExcelSavePath = Path.Combine(TestFiles.BaseDir, "Templates", Guid.NewGuid().ToString("N") + "-saved.xlsx");
@@ -129,6 +129,22 @@ namespace CALNERO.SharedUtilities.Tests
                 Assert.Equal("编号:N3", sheet.Cell(13, 1).GetString());
                 Assert.Equal("A43:K60", sheet.Cell(43, 1).MergedRange().RangeAddress.ToString());
                 Assert.Equal("AO43:AX60", sheet.Cell(43, 41).MergedRange().RangeAddress.ToString());
+            }
+        }
+
+        [Fact]
+        public void EachLayoutSavesEveryPageInItsOwnFile()
+        {
+            LabelPrint[] prints = { YTLblPrintPub.PrintLblFromExcelTemplate_SBDYM, YTLblPrintPub.PrintLblFromExcelTemplate_SBDYM_NEW, YTLblPrintPub.PrintLblFromExcelTemplate_SBDYM_NEW_2 };
+            CustPrintLblUsExcelParam[] parameters = { Param("lbl-pages", 7), Param("lbl-pages-new", 7, 16, 30), Param("lbl-pages-new2", 7, 12, 33) };
+            for (int k = 0; k < prints.Length; k++)
+            {
+                using (XLWorkbook firstPage = Save(prints[k], parameters[k]))
+                using (XLWorkbook secondPage = new XLWorkbook(Path.ChangeExtension(parameters[k].cExcelSavePath, null) + "_2.xlsx"))
+                {
+                    Assert.Equal("品名:P0 批号:L0", firstPage.Worksheet(1).Cell(31, 1).GetString());
+                    Assert.Equal("品名:P6 批号:L6", secondPage.Worksheet(1).Cell(31, 1).GetString());
+                }
             }
         }
 

@@ -114,12 +114,14 @@ namespace CALNERO.SharedUtilities.Tests
         public void GridRowsArePagedNumberedAndMerged()
         {
             PrintUsExcelParam param = Templates.Param(TestFiles.NewPrinter("tp-grid"), grid: true);
+            param.lstBodyData.Add(Templates.Record2);
+            param.DtGridData.Rows[22]["批次_MEG"] = DBNull.Value;
             string error;
             PrintUsExcelPub.PrintFromExcelTemplate(out error, param);
 
             Assert.Equal(string.Empty, error);
             string[] log = TestFiles.PrintLog("tp-grid");
-            Assert.Equal(3, log.Length);
+            Assert.Equal(6, log.Length);
             using (XLWorkbook page = TestFiles.PrintedPage("tp-grid", log[0]))
             {
                 IXLWorksheet sheet = page.Worksheet(1);
@@ -135,7 +137,12 @@ namespace CALNERO.SharedUtilities.Tests
                 Assert.Equal("第3页/共3页", sheet.Cell("A19").GetString());
                 Assert.Equal("M22", sheet.Cell("A10").GetString());
                 Assert.Equal(string.Empty, sheet.Cell("A11").GetString());
-                Assert.Equal("C8:C10", sheet.MergedRanges.Single().RangeAddress.ToString());
+                Assert.Equal("C8:C9", sheet.MergedRanges.Single().RangeAddress.ToString());
+            }
+            using (XLWorkbook page = TestFiles.PrintedPage("tp-grid", log[3]))
+            {
+                Assert.Equal("单号: A002", page.Worksheet(1).Cell("A1").GetString());
+                Assert.Equal("第1页/共3页", page.Worksheet(1).Cell("A19").GetString());
             }
         }
 

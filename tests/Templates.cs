@@ -16,7 +16,7 @@ namespace CALNERO.SharedUtilities.Tests
 
         /// <summary>
         /// Saves the template and returns the parameters for two records. With a grid the template
-        /// has a table (headers on row 7, %BG_KS% on A8, %BG_JS% on C17: 10 rows a page) and a page
+        /// has a table (headers on row 7 with D7 blank, %BG_KS% on A8, %BG_JS% on D17: 10 rows a page) and a page
         /// footer on A19; withTableTags false leaves the tags out.
         /// </summary>
         internal static PrintUsExcelParam Param(string printer, bool grid = false, bool withTableTags = true)
@@ -43,7 +43,7 @@ namespace CALNERO.SharedUtilities.Tests
                     if (withTableTags)
                     {
                         sheet.Cell("A8").Value = "%BG_KS%";
-                        sheet.Cell("C17").Value = "%BG_JS%";
+                        sheet.Cell("D17").Value = "%BG_JS%";
                     }
                 }
                 book.SaveAs(dir + file);
