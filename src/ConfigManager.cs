@@ -42,9 +42,8 @@ namespace CALNERO.SharedUtilities
         public static bool IsLocal(string RemoteingURL)
         {
             string[] sPartS = RemoteingURL.Substring(RemoteingURL.IndexOf("://") + 3).Split(':');
+            // Only the host part is compared; a port, when the URL has one, takes no part.
             string sIP = sPartS[0];
-            // The port, when the URL has one, is read here but takes no part in the local check.
-            string sPort = sPartS.Length > 1 ? sPartS[1] : string.Empty;
 
             //1.sIP为localhost
             if (sIP.Equals("localhost", StringComparison.CurrentCultureIgnoreCase))
@@ -231,9 +230,9 @@ namespace CALNERO.SharedUtilities
             // The root must contain system.serviceModel/services. If either node is missing, the
             // next access throws NullReferenceException.
             XmlNode systemServiceModel = doc.DocumentElement.SelectSingleNode("system.serviceModel");
-            XmlNode Servicen = systemServiceModel.SelectSingleNode("services");
+            XmlNode servicesNode = systemServiceModel.SelectSingleNode("services");
             // Only the element children of services are read; comments and text there are skipped.
-            foreach (XmlElement element in Servicen.SelectNodes("*"))
+            foreach (XmlElement element in servicesNode.SelectNodes("*"))
             {
                 string name = element.GetAttribute("name");
                 string contract = element.GetAttribute("contract");
