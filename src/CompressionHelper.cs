@@ -21,18 +21,18 @@ namespace CALNERO.SharedUtilities
         /// <returns></returns>
         public static string Compress(string str)
         {
-            using (MemoryStream stream = new MemoryStream())
+            using (MemoryStream output = new MemoryStream())
             {
-                using (MemoryStream stream2 = new MemoryStream())
+                using (MemoryStream compressed = new MemoryStream())
                 {
-                    // leaveOpen is true so stream2 can still be read after the gzip stream is
-                    // closed.
-                    using (GZipStream stream3 = new GZipStream(stream2, CompressionMode.Compress, true))
+                    // leaveOpen is true so the compressed data can still be read after the gzip
+                    // stream is closed.
+                    using (GZipStream gzip = new GZipStream(compressed, CompressionMode.Compress, true))
                     {
                         // Disposing the writer closes the gzip stream, which writes the gzip
-                        // footer into stream2. The copy below must come after this block, or the
-                        // output would be truncated.
-                        using (BinaryWriter writer = new BinaryWriter(stream3))
+                        // footer into the compressed data. The copy below must come after this
+                        // block, or the output would be truncated.
+                        using (BinaryWriter writer = new BinaryWriter(gzip))
                         {
                             // UTF-16 little-endian with no byte-order mark, so "ab" becomes 4
                             // bytes before compression. DeCompress reads with the same encoding,
@@ -41,12 +41,12 @@ namespace CALNERO.SharedUtilities
                         }
                         // GetBuffer returns the whole internal array, which can be longer than the
                         // data, so Length bounds the copy.
-                        stream.Write(stream2.GetBuffer(), 0, (int)stream2.Length);
-                        stream3.Close();
+                        output.Write(compressed.GetBuffer(), 0, (int)compressed.Length);
+                        gzip.Close();
                         // Runs a full collection and trims the working set on every call, so each
                         // string compression pays that cost.
                         ClearMemory();
-                        byte[] buffer = stream.ToArray();
+                        byte[] buffer = output.ToArray();
                         // Base64 turns every 3 bytes into 4 characters, so 30 compressed bytes
                         // give a 40-character string.
                         return Convert.ToBase64String(buffer, 0, buffer.Length);
@@ -62,22 +62,22 @@ namespace CALNERO.SharedUtilities
         /// <returns></returns>
         public static string Compress(byte[] bytData)
         {
-            using (MemoryStream stream = new MemoryStream())
+            using (MemoryStream output = new MemoryStream())
             {
-                using (MemoryStream stream2 = new MemoryStream())
+                using (MemoryStream compressed = new MemoryStream())
                 {
-                    using (GZipStream stream3 = new GZipStream(stream2, CompressionMode.Compress, true))
+                    using (GZipStream gzip = new GZipStream(compressed, CompressionMode.Compress, true))
                     {
-                        using (BinaryWriter writer = new BinaryWriter(stream3))
+                        using (BinaryWriter writer = new BinaryWriter(gzip))
                         {
                             // Writes the raw bytes with no length prefix. The format matches the
                             // string overload except that the text is not UTF-16 encoded and there
                             // is no memory trim.
                             writer.Write(bytData);
                         }
-                        stream.Write(stream2.GetBuffer(), 0, (int)stream2.Length);
-                        stream3.Close();
-                        byte[] buffer = stream.ToArray();
+                        output.Write(compressed.GetBuffer(), 0, (int)compressed.Length);
+                        gzip.Close();
+                        byte[] buffer = output.ToArray();
                         return Convert.ToBase64String(buffer, 0, buffer.Length);
                     }
 
@@ -97,9 +97,9 @@ namespace CALNERO.SharedUtilities
             // FormatException.
             byte[] gZipBuffer = Convert.FromBase64String(compressedString);
 
-            Stream MemoryStreamObj = new MemoryStream(gZipBuffer);
+            Stream compressedStream = new MemoryStream(gZipBuffer);
 
-            using (GZipStream gzipStreamObj = new GZipStream(MemoryStreamObj, CompressionMode.Decompress))
+            using (GZipStream gzipStreamObj = new GZipStream(compressedStream, CompressionMode.Decompress))
             using (StreamReader srObj = new StreamReader(gzipStreamObj, System.Text.Encoding.Unicode))
             {
                 decompressedString = srObj.ReadToEnd();
@@ -116,11 +116,11 @@ namespace CALNERO.SharedUtilities
         {
             byte[] gZipBuffer = Convert.FromBase64String(compressedString);
 
-            Stream MemoryStreamObj = new MemoryStream(gZipBuffer);
+            Stream compressedStream = new MemoryStream(gZipBuffer);
 
             // The caller owns the returned stream and must dispose it; doing so also closes the
             // underlying memory stream. The stream reads forward only and cannot seek.
-            GZipStream gzipStreamObj = new GZipStream(MemoryStreamObj, CompressionMode.Decompress);
+            GZipStream gzipStreamObj = new GZipStream(compressedStream, CompressionMode.Decompress);
             return gzipStreamObj;
         }
 
