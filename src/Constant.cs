@@ -19,7 +19,7 @@ namespace CALNERO.SharedUtilities
         /// <summary>
         /// 最大的整数
         /// </summary>
-        public const int MAXINTVALUE = 2147483647;
+        public const int MAXINTVALUE = int.MaxValue;
         /// <summary>
         /// 最大的Decimal类型
         /// </summary>
