@@ -5,6 +5,8 @@ namespace CALNERO.SharedUtilities
 {
     /// <summary>
     /// 客户专属打印发送到Excel打印所接收的参数
+    /// This class only carries settings and performs no checks, so the counts, indexes and
+    /// sizes are used exactly as set by whoever fills it.
     /// </summary>
     public class CustPrintLblUsExcelParam
     {
@@ -12,15 +14,7 @@ namespace CALNERO.SharedUtilities
         /// 账套
         /// </summary>
         public string cAccID { get; set; }
-        /// <summary>
-        /// This class only carries settings and performs no checks, so the counts, indexes and
-        /// sizes are used exactly as set by whoever fills it.
-        /// </summary>
         public string cPrintName { get; set; }
-        /// <summary>
-        /// cContentRepTag is a string even though its doc describes a count. It holds the number of
-        /// repeats minus one, so 5 copies of a barcode is entered as 4.
-        /// </summary>
         public string cBillName { get; set; }
         /// <summary>
         /// 打印份数
@@ -104,6 +98,8 @@ namespace CALNERO.SharedUtilities
         public int iErEnd_Col_Add { get; set; }
         /// <summary>
         /// 依据内容模板，一条条码要重复几次，从内容模板表的行索引开始替换标签，到内容模板表的结束行索引，需要重复替换的次数，比如，第一格条码1要重复5次，就填4就好了。
+        /// The label routines read it as "|"-separated column names of dtPrintLbl; each fills the
+        /// @name@ tags of a label.
         /// </summary>
         public string cContentRepTag { get; set; }
         /// <summary>
