@@ -25,7 +25,7 @@ namespace CALNERO.SharedUtilities
         /// process. PrintFromExcelTemplate calls PrintFromExcelTemplate_HBDY while still holding
         /// the lock, and Monitor allows the same thread to enter again.
         /// </summary>
-        private static object obj = new object();  
+        private static object printLock = new object();  
 
         [DllImport("User32.dll", CharSet = CharSet.Auto)]
         public static extern int GetWindowThreadProcessId(IntPtr hwnd, out int ID);
@@ -128,21 +128,21 @@ namespace CALNERO.SharedUtilities
             Image image = null;
             try
             {
-                BarcodeLib.Barcode b = new BarcodeLib.Barcode();
+                BarcodeLib.Barcode barcode = new BarcodeLib.Barcode();
 
                 //=======属性注释========
-                b.BackColor = Color.White; //背景颜色
-                b.ForeColor = Color.Black; //Bar颜色
-                b.IncludeLabel = false; //是否显示Text
-                b.Alignment = BarcodeLib.AlignmentPositions.CENTER; //图片位置
-                b.LabelPosition = BarcodeLib.LabelPositions.BOTTOMCENTER; //文字位置
-                b.ImageFormat = System.Drawing.Imaging.ImageFormat.Png; //图片保存模式
+                barcode.BackColor = Color.White; //背景颜色
+                barcode.ForeColor = Color.Black; //Bar颜色
+                barcode.IncludeLabel = false; //是否显示Text
+                barcode.Alignment = BarcodeLib.AlignmentPositions.CENTER; //图片位置
+                barcode.LabelPosition = BarcodeLib.LabelPositions.BOTTOMCENTER; //文字位置
+                barcode.ImageFormat = System.Drawing.Imaging.ImageFormat.Png; //图片保存模式
                 System.Drawing.Font font = new System.Drawing.Font("verdana", 6);//字体和字号
-                b.LabelFont = font;
-                b.Height = iHeight; //高度(半径)
-                b.Width = iWidth; //宽度(直径)
+                barcode.LabelFont = font;
+                barcode.Height = iHeight; //高度(半径)
+                barcode.Width = iWidth; //宽度(直径)
                 BarcodeLib.TYPE type = BarcodeLib.TYPE.CODE128;//根据type自动生成图片大小比例
-                image = b.Encode(type, cText);
+                image = barcode.Encode(type, cText);
                 cErPicFilePath = cErPicDir + "\\" + cPicFileName + ".png";
                 using (FileStream fs = new FileStream(cErPicFilePath, FileMode.Create))
                 {
@@ -162,13 +162,13 @@ namespace CALNERO.SharedUtilities
         public static void PrintFromExcelTemplate(out string sError, PrintUsExcelParam printUsExcelParam)
         {
             sError = string.Empty;
-            lock (obj)
+            lock (printLock)
             {
                 try
                 {
-                    if (printUsExcelParam.lstBodyData != null && printUsExcelParam.lstBodyData.Count() > 0)
+                    if (printUsExcelParam.lstBodyData != null && printUsExcelParam.lstBodyData.Count > 0)
                     {
-                        Workbook northWindWorkbook = new Workbook();
+                        Workbook combinedWorkbook = new Workbook();
                         WebClient myWebClient = new WebClient();
                         // Each call gets its own image folder, so code files from concurrent or
                         // earlier jobs never share a folder.
@@ -258,7 +258,7 @@ namespace CALNERO.SharedUtilities
                                                 chTempZD = Decimal.Round(TypeConverter.NullToDec(xmlPrint.Element(cRWZD)), 4, MidpointRounding.AwayFromZero).ToString();
                                                 if (!string.IsNullOrEmpty(cZDGS))
                                                 {
-                                                    chTempZD = (TypeConverter.NullToDec(xmlPrint.Element(cRWZD))).ToString(cZDGS);
+                                                    chTempZD = TypeConverter.NullToDec(xmlPrint.Element(cRWZD)).ToString(cZDGS);
                                                 }
                                             }
                                         }
@@ -328,7 +328,7 @@ namespace CALNERO.SharedUtilities
                                                     chTempZD = Decimal.Round(TypeConverter.NullToDec(xmlPrint.Element(cRWZD)), 4, MidpointRounding.AwayFromZero).ToString();
                                                     if (!string.IsNullOrEmpty(cZDGS))
                                                     {
-                                                        chTempZD = (TypeConverter.NullToDec(xmlPrint.Element(cRWZD))).ToString(cZDGS);
+                                                        chTempZD = TypeConverter.NullToDec(xmlPrint.Element(cRWZD)).ToString(cZDGS);
                                                     }
                                                     xmlPrint.SetElementValue(cRWZD, chTempZD);
                                                 }
@@ -381,8 +381,8 @@ namespace CALNERO.SharedUtilities
                                     if (printUsExcelParam.cErMLX == "YWM")
                                     {
                                         int iERWidth = printUsExcelParam.iERCodeWidth;
-                                        string cModleName = TypeConverter.NullToStr(printUsExcelParam.dtDYMB.Rows[0]["cMBWJM"]).Trim();
-                                        if (cModleName == "箱标签模板.xlsx" || cModleName== "仓库箱标签模板.xlsx")
+                                        string cTemplateFileName = TypeConverter.NullToStr(printUsExcelParam.dtDYMB.Rows[0]["cMBWJM"]).Trim();
+                                        if (cTemplateFileName == "箱标签模板.xlsx" || cTemplateFileName== "仓库箱标签模板.xlsx")
                                         {
                                             // These two templates always use a bar code width of
                                             // 180, whatever width is configured.
@@ -418,10 +418,10 @@ namespace CALNERO.SharedUtilities
                                         }
                                         // The PNG bytes are read from the file path written just
                                         // above.
-                                        Stream st = new MemoryStream(myWebClient.DownloadData(cErPicFilePath));
-                                        Image thisResp = Image.FromStream(st);
+                                        Stream imageStream = new MemoryStream(myWebClient.DownloadData(cErPicFilePath));
+                                        Image codeImage = Image.FromStream(imageStream);
                                         int prevCount = pictures.Count;
-                                        pictures.Add(iStartRow, iStartCol, iEndRow, iEndCol, st);
+                                        pictures.Add(iStartRow, iStartCol, iEndRow, iEndCol, imageStream);
                                         // The picture size is set in points from the configured
                                         // width and height. The generated image is scaled to fit,
                                         // and the picture is placed 0.1 cm from its anchor without
@@ -431,8 +431,8 @@ namespace CALNERO.SharedUtilities
                                         pictures[prevCount].LeftCM = 0.1;
                                         pictures[prevCount].TopCM = 0.1;
                                         pictures[prevCount].Placement = Aspose.Cells.Drawing.PlacementType.FreeFloating;
-                                        thisResp.Dispose();
-                                        st.Dispose();
+                                        codeImage.Dispose();
+                                        imageStream.Dispose();
                                     }
                                 }
                                 Workbook[] arrWorkbook = null;
@@ -465,11 +465,11 @@ namespace CALNERO.SharedUtilities
                                         // to tenths and height to hundredths. For example, 100 mm
                                         // is 3.937 inches, which becomes 3.9, and 150 mm is 5.9055
                                         // inches, which becomes 5.90.
-                                        double dPageWidth = TypeConverter.NullToDbl(printUsExcelParam.iPageWidth / 25.4);
-                                        double dPageHeight = TypeConverter.NullToDbl(printUsExcelParam.iSingleRowBQHeight / 25.4);
-                                        int iPageWith = (int)(dPageWidth * 10);
+                                        double dPageWidth = printUsExcelParam.iPageWidth / 25.4;
+                                        double dPageHeight = printUsExcelParam.iSingleRowBQHeight / 25.4;
+                                        int iPageWidth = (int)(dPageWidth * 10);
                                         int iPageHeight = (int)(dPageHeight * 100);
-                                        double pageWidth = (iPageWith * 1.0) / 10;
+                                        double pageWidth = (iPageWidth * 1.0) / 10;
                                         double pageHeight = (iPageHeight * 1.0) / 100;
                                         pageSetUp.CustomPaperSize(pageWidth, pageHeight);
                                     }
@@ -511,7 +511,7 @@ namespace CALNERO.SharedUtilities
                                         }
                                         // Each page copy is named "<record>_<page>" so names stay
                                         // unique in the combined workbook.
-                                        Worksheet newWorksheet = northWindWorkbook.Worksheets.Add(i.ToString() + "_" + j.ToString());
+                                        Worksheet newWorksheet = combinedWorkbook.Worksheets.Add(i.ToString() + "_" + j.ToString());
                                         newWorksheet.Copy(workSheet);
                                         if (printUsExcelParam.iPageWidth > 0 && printUsExcelParam.iSingleRowBQHeight > 0) //面单纸大小设置
                                             {
@@ -521,11 +521,11 @@ namespace CALNERO.SharedUtilities
                                             pageSetUp.RightMargin = 0;
                                             pageSetUp.TopMargin = 0;
                                             pageSetUp.BottomMargin = 0;
-                                            double dPageWidth = TypeConverter.NullToDbl(printUsExcelParam.iPageWidth / 25.4);
-                                            double dPageHeight = TypeConverter.NullToDbl(printUsExcelParam.iSingleRowBQHeight / 25.4);
-                                            int iPageWith = (int)(dPageWidth * 10);
+                                            double dPageWidth = printUsExcelParam.iPageWidth / 25.4;
+                                            double dPageHeight = printUsExcelParam.iSingleRowBQHeight / 25.4;
+                                            int iPageWidth = (int)(dPageWidth * 10);
                                             int iPageHeight = (int)(dPageHeight * 100);
-                                            double pageWidth = (iPageWith * 1.0) / 10;
+                                            double pageWidth = (iPageWidth * 1.0) / 10;
                                             double pageHeight = (iPageHeight * 1.0) / 100;
                                             pageSetUp.CustomPaperSize(pageWidth, pageHeight);
                                         }
@@ -611,11 +611,11 @@ namespace CALNERO.SharedUtilities
         public static void PrintFromExcelTemplate_HBDY(out string sError, PrintUsExcelParam printUsExcelParam)
         {
             sError = string.Empty;
-            lock (obj)
+            lock (printLock)
             {
                 try
                 {
-                    if (printUsExcelParam.lstBodyData != null && printUsExcelParam.lstBodyData.Count() > 0)
+                    if (printUsExcelParam.lstBodyData != null && printUsExcelParam.lstBodyData.Count > 0)
                     {
 
                         DateTime dtNow = DateTime.Now;
@@ -707,7 +707,7 @@ namespace CALNERO.SharedUtilities
                                                 chTempZD = Decimal.Round(TypeConverter.NullToDec(xmlPrint.Element(cRWZD)), 4, MidpointRounding.AwayFromZero).ToString();
                                                 if (!string.IsNullOrEmpty(cZDGS))
                                                 {
-                                                    chTempZD = (TypeConverter.NullToDec(xmlPrint.Element(cRWZD))).ToString(cZDGS);
+                                                    chTempZD = TypeConverter.NullToDec(xmlPrint.Element(cRWZD)).ToString(cZDGS);
                                                 }
                                             }
                                         }
@@ -764,7 +764,7 @@ namespace CALNERO.SharedUtilities
                                                     chTempZD = Decimal.Round(TypeConverter.NullToDec(xmlPrint.Element(cRWZD)), 4, MidpointRounding.AwayFromZero).ToString();
                                                     if (!string.IsNullOrEmpty(cZDGS))
                                                     {
-                                                        chTempZD = (TypeConverter.NullToDec(xmlPrint.Element(cRWZD))).ToString(cZDGS);
+                                                        chTempZD = TypeConverter.NullToDec(xmlPrint.Element(cRWZD)).ToString(cZDGS);
                                                     }
                                                     xmlPrint.SetElementValue(cRWZD, chTempZD);
                                                 }
@@ -805,8 +805,8 @@ namespace CALNERO.SharedUtilities
                                 if (printUsExcelParam.cErMLX == "YWM")
                                 {
                                     int iERWidth = printUsExcelParam.iERCodeWidth;
-                                    string cModleName = TypeConverter.NullToStr(printUsExcelParam.dtDYMB.Rows[0]["cMBWJM"]).Trim();
-                                    if (cModleName == "箱标签模板.xlsx" || cModleName== "仓库箱标签模板.xlsx")
+                                    string cTemplateFileName = TypeConverter.NullToStr(printUsExcelParam.dtDYMB.Rows[0]["cMBWJM"]).Trim();
+                                    if (cTemplateFileName == "箱标签模板.xlsx" || cTemplateFileName== "仓库箱标签模板.xlsx")
                                     {
                                         iERWidth = 180;//特殊处理,条码宽度超过盒标签宽度.
                                     }
@@ -835,14 +835,14 @@ namespace CALNERO.SharedUtilities
                                         iEndCol = currentCell.Column;
                                         currentCell.Text = string.Empty;
                                     }
-                                    Stream st = new MemoryStream(myWebClient.DownloadData(cErPicFilePath));
-                                    Image thisResp = Image.FromStream(st);
+                                    Stream imageStream = new MemoryStream(myWebClient.DownloadData(cErPicFilePath));
+                                    Image codeImage = Image.FromStream(imageStream);
                                     int prevCount = pictures.Count;
-                                    pictures.Add(iStartRow, iStartCol, iEndRow, iEndCol, st);
+                                    pictures.Add(iStartRow, iStartCol, iEndRow, iEndCol, imageStream);
                                     pictures[prevCount].Width = printUsExcelParam.iERCodeWidth;
                                     pictures[prevCount].Height = printUsExcelParam.iERCodeHeight;
-                                    thisResp.Dispose();
-                                    st.Dispose();
+                                    codeImage.Dispose();
+                                    imageStream.Dispose();
                                 }
                             }
 
@@ -882,17 +882,17 @@ namespace CALNERO.SharedUtilities
                                 string chPrintNO = DateTime.Now.ToString("yyyyMMddHHmmssfff");
                                 // With several pages, every sheet except CopyInGrid becomes its
                                 // own file and is also appended to the combined workbook.
-                                for (int sp1 = 0; sp1 < sp_CurWorkbook.Worksheets.Count; sp1++)
+                                for (int iSheet = 0; iSheet < sp_CurWorkbook.Worksheets.Count; iSheet++)
                                 {
-                                    if (sp_CurWorkbook.Worksheets[sp1].Name != "CopyInGrid")
+                                    if (sp_CurWorkbook.Worksheets[iSheet].Name != "CopyInGrid")
                                     {
-                                        Spire.Xls.Worksheet sp_NewWorksheet = excelHb.Worksheets.AddCopy(sp_CurWorkbook.Worksheets[sp1]);
+                                        Spire.Xls.Worksheet sp_NewWorksheet = excelHb.Worksheets.AddCopy(sp_CurWorkbook.Worksheets[iSheet]);
                                         sp_NewWorksheet.Activate();
                                         System.Threading.Thread.Sleep(100);
                                         // The file name grows with every page. For example, a base
                                         // name followed by _1 and then _1_3 skips the index that
                                         // CopyInGrid takes up.
-                                        chPrintNO = chPrintNO + "_" + (sp1 + 1).ToString();
+                                        chPrintNO = chPrintNO + "_" + (iSheet + 1).ToString();
 
                                         string cPrintFileName = chPrintNO;
                                         string cCurPrintDirAfter = AppDomain.CurrentDomain.BaseDirectory + "\\PrintFiles\\" + yearMonthDay;
@@ -905,14 +905,14 @@ namespace CALNERO.SharedUtilities
                                         // The template is loaded and the page is appended after
                                         // it. The template's own sheet is then removed, so the
                                         // saved file holds only this page.
-                                        Spire.Xls.Workbook spire_tmp = new Spire.Xls.Workbook();
-                                        spire_tmp.LoadFromFile(printUsExcelParam.cExcelTemplateFilePath + printUsExcelParam.cExcelTemplateFileName);
-                                        spire_tmp.Worksheets.AddCopy(sp_CurWorkbook.Worksheets[sp1]);
-                                        if (spire_tmp.Worksheets.Count > 1)
+                                        Spire.Xls.Workbook pageFileWorkbook = new Spire.Xls.Workbook();
+                                        pageFileWorkbook.LoadFromFile(printUsExcelParam.cExcelTemplateFilePath + printUsExcelParam.cExcelTemplateFileName);
+                                        pageFileWorkbook.Worksheets.AddCopy(sp_CurWorkbook.Worksheets[iSheet]);
+                                        if (pageFileWorkbook.Worksheets.Count > 1)
                                         {
-                                            spire_tmp.Worksheets.Remove(0);
+                                            pageFileWorkbook.Worksheets.Remove(0);
                                         }
-                                        spire_tmp.SaveToFile(cPrintFileAfter);
+                                        pageFileWorkbook.SaveToFile(cPrintFileAfter);
                                         printUsExcelParam.lstPrintFileName.Add(cPrintFileName + ".xlsx");
                                     }
                                 }
@@ -1124,20 +1124,20 @@ namespace CALNERO.SharedUtilities
                         }
                         else
                         {
-                            Workbook curWorkbookCopyCopy = new Workbook();
-                            curWorkbookCopyCopy.Copy(curWorkbookCopy);
-                            curWorkbookCopyCopy.Worksheets[0].Cells.ImportDataTable(dtCurPageRowData, false, iBGKS_R, iBGKS_C, false, false);
+                            Workbook pageWorkbook = new Workbook();
+                            pageWorkbook.Copy(curWorkbookCopy);
+                            pageWorkbook.Worksheets[0].Cells.ImportDataTable(dtCurPageRowData, false, iBGKS_R, iBGKS_C, false, false);
                             
-                            Aspose.Cells.Cell firstCell_thisPage = curWorkbookCopyCopy.Worksheets[0].Cells[0, 0];
+                            Aspose.Cells.Cell pageFirstCell = pageWorkbook.Worksheets[0].Cells[0, 0];
                              //判断是否有当前页标签,如果有替换为pCurr的值
-                            currentCell = curWorkbookCopyCopy.Worksheets[0].Cells.Find("%当前页%", firstCell_thisPage, findOptions);
+                            currentCell = pageWorkbook.Worksheets[0].Cells.Find("%当前页%", pageFirstCell, findOptions);
                             if (currentCell != null)
                             {
                                 string cCurPageVal = TypeConverter.NullToStr(currentCell.Value);
                                 currentCell.PutValue(cCurPageVal.Replace("%当前页%", pNum.ToString()));
                             }
-                            DoGridCellsMerge(dicMegCol, curWorkbookCopyCopy.Worksheets[0], dtCurPageRowData.Rows.Count);
-                            arrWorkbook[pNum - 1] = curWorkbookCopyCopy;
+                            DoGridCellsMerge(dicMegCol, pageWorkbook.Worksheets[0], dtCurPageRowData.Rows.Count);
+                            arrWorkbook[pNum - 1] = pageWorkbook;
                         }
                     }
                 }
@@ -1381,9 +1381,9 @@ namespace CALNERO.SharedUtilities
                     // pages are set and before any rows are imported. Pages 2 and later are built
                     // from it. The caller relies on this name to tell that copy apart from the
                     // printable pages.
-                    string cSheetNameAfter1 = "CopyInGrid";
-                    Spire.Xls.Worksheet workSheetCopy1 = curWorkbook.Worksheets.Add(cSheetNameAfter1);
-                    workSheetCopy1.CopyFrom(workSheet);
+                    string cCopyInGridSheetName = "CopyInGrid";
+                    Spire.Xls.Worksheet copyInGridSheet = curWorkbook.Worksheets.Add(cCopyInGridSheetName);
+                    copyInGridSheet.CopyFrom(workSheet);
 
                     string cSheetName = workSheet.Name;
                     for (int pNum = 1; pNum <= iTotalPage; pNum++)
@@ -1398,7 +1398,7 @@ namespace CALNERO.SharedUtilities
                             if (currentCell != null)
                             {
                                 string cCurPageVal = TypeConverter.NullToStr(currentCell.Text);
-                                currentCell.Text = (cCurPageVal.Replace("%当前页%", pNum.ToString()));
+                                currentCell.Text = cCurPageVal.Replace("%当前页%", pNum.ToString());
                             }
                             DoGridCellsMerge_UsSpire(dicMegCol, workSheet, dtCurPageRowData.Rows.Count);
 
@@ -1410,19 +1410,18 @@ namespace CALNERO.SharedUtilities
                         {
                             // Each later page is a new sheet in the same workbook, copied from
                             // CopyInGrid and then filled with that page's rows.
-                            Spire.Xls.Worksheet workSheet_tmp = curWorkbook.Worksheets.Add(cSheetName + "_" + pNum.ToString());
-                            Spire.Xls.Worksheet workSheet_tmp1 = curWorkbook.Worksheets[cSheetNameAfter1];
-                            workSheet_tmp.CopyFrom(workSheet_tmp1);
+                            Spire.Xls.Worksheet pageSheet = curWorkbook.Worksheets.Add(cSheetName + "_" + pNum.ToString());
+                            pageSheet.CopyFrom(curWorkbook.Worksheets[cCopyInGridSheetName]);
 
-                            workSheet_tmp.InsertDataTable(dtCurPageRowData, false, iBGKS_R, iBGKS_C, false);
+                            pageSheet.InsertDataTable(dtCurPageRowData, false, iBGKS_R, iBGKS_C, false);
                             //判断是否有当前页标签,如果有替换为pCurr的值
-                            currentCell = workSheet_tmp.FindString("%当前页%", false, false);
+                            currentCell = pageSheet.FindString("%当前页%", false, false);
                             if (currentCell != null)
                             {
                                 string cCurPageVal = TypeConverter.NullToStr(currentCell.Text);
-                                currentCell.Text = (cCurPageVal.Replace("%当前页%", pNum.ToString()));
+                                currentCell.Text = cCurPageVal.Replace("%当前页%", pNum.ToString());
                             }
-                            DoGridCellsMerge_UsSpire(dicMegCol, workSheet_tmp, dtCurPageRowData.Rows.Count);
+                            DoGridCellsMerge_UsSpire(dicMegCol, pageSheet, dtCurPageRowData.Rows.Count);
                         }
                     }
                 }
@@ -1529,13 +1528,13 @@ namespace CALNERO.SharedUtilities
         /// </summary>
         public static void DoNativePrintExcel(PrintUsExcelParam printUsExcelParam, string cPrintFileDir, string cPrintFileName)
         {
-            Microsoft.Office.Interop.Excel.Application ExcelApp = (Microsoft.Office.Interop.Excel.Application)
+            Microsoft.Office.Interop.Excel.Application excelApp = (Microsoft.Office.Interop.Excel.Application)
 Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000-000000000046")));
             try
             {
-                ExcelApp.DisplayAlerts = false;
-                ExcelApp.Visible = false;
-                Microsoft.Office.Interop.Excel.Workbooks wbs = ExcelApp.Workbooks;
+                excelApp.DisplayAlerts = false;
+                excelApp.Visible = false;
+                Microsoft.Office.Interop.Excel.Workbooks wbs = excelApp.Workbooks;
                 Microsoft.Office.Interop.Excel.Workbook wb = wbs.Open(cPrintFileName, Type.Missing, false, Type.Missing, Type.Missing, Type.Missing,
                                             Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing
                                             , Type.Missing, Type.Missing, Type.Missing, Type.Missing);
@@ -1549,12 +1548,12 @@ Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000
             }
             finally
             {
-                ExcelApp.Quit();
+                excelApp.Quit();
                 // The process is found through the application's window handle after Quit, because
                 // Quit alone may leave the process running while references are still held.
-                KillCurrentExcel(ExcelApp);
+                KillCurrentExcel(excelApp);
                 GC.WaitForPendingFinalizers();
-                ExcelApp = null;
+                excelApp = null;
                 GC.Collect();
             }
         }
@@ -1564,11 +1563,11 @@ Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000
         /// </summary>
         private static void KillCurrentExcel(Microsoft.Office.Interop.Excel.Application excel)
         {
-            IntPtr t = new IntPtr(excel.Hwnd);  //得到这个句柄，具体作用是得到这块内存入口   
-            int k = 0;
-            GetWindowThreadProcessId(t, out k);  //得到本进程唯一标志k   
-            System.Diagnostics.Process p = System.Diagnostics.Process.GetProcessById(k);   //得到对进程k的引用   
-            p.Kill();     //关闭进程k 
+            IntPtr hwnd = new IntPtr(excel.Hwnd);  //得到这个句柄，具体作用是得到这块内存入口   
+            int processId = 0;
+            GetWindowThreadProcessId(hwnd, out processId);  //得到本进程唯一标志processId   
+            System.Diagnostics.Process process = System.Diagnostics.Process.GetProcessById(processId);   //得到对进程processId的引用   
+            process.Kill();     //关闭进程processId 
         }
 
         /// <summary>
@@ -1579,20 +1578,20 @@ Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000
         {
             if (File.Exists(cFileName) && !string.IsNullOrEmpty(cPrintName))
             {
-                Workbook northWindWorkbook = new Workbook(cFileName);
+                Workbook workbook = new Workbook(cFileName);
 
-                Worksheet workSheet = northWindWorkbook.Worksheets[0];
-                int cPWidth = 0;
-               int cPHeight = 0;
+                Worksheet workSheet = workbook.Worksheets[0];
+                int iPWidth = 0;
+               int iPHeight = 0;
                 if (!string.IsNullOrEmpty(cPageWidth))
                 {
-                    cPWidth = int.Parse(cPageWidth);
+                    iPWidth = int.Parse(cPageWidth);
                 }
                 if (!string.IsNullOrEmpty(cPageHeight))
                 {
-                    cPHeight = int.Parse(cPageHeight);
+                    iPHeight = int.Parse(cPageHeight);
                 }
-                if (cPWidth > 0 && cPHeight > 0) //面单纸大小设置
+                if (iPWidth > 0 && iPHeight > 0) //面单纸大小设置
                     {
                     PageSetup pageSetUp = workSheet.PageSetup;
                     pageSetUp.PaperSize = PaperSizeType.PaperCustom;
@@ -1602,15 +1601,15 @@ Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000
                     // zero.
                     pageSetUp.TopMargin = 0.1;
                     pageSetUp.BottomMargin = 0;
-                    double dPageWidth = TypeConverter.NullToDbl(cPWidth / 25.4);
-                    double dPageHeight = TypeConverter.NullToDbl(cPHeight / 25.4);
-                    int iPageWith = (int)(dPageWidth * 10);
+                    double dPageWidth = iPWidth / 25.4;
+                    double dPageHeight = iPHeight / 25.4;
+                    int iPageWidth = (int)(dPageWidth * 10);
                     int iPageHeight = (int)(dPageHeight * 100);
-                    double pageWidth = (iPageWith * 1.0) / 10;
+                    double pageWidth = (iPageWidth * 1.0) / 10;
                     double pageHeight = (iPageHeight * 1.0) / 100;
                     pageSetUp.CustomPaperSize(pageWidth, pageHeight);
                 }
-                else if (cPHeight != 5)
+                else if (iPHeight != 5)
                 {
                     PageSetup pageSetUp = workSheet.PageSetup;
                     pageSetUp.PaperSize = PaperSizeType.PaperA4;
