@@ -37,8 +37,6 @@ namespace CALNERO.SharedUtilities
            
             try
             {
-                string cExcelOutput = TypeConverter.NullToStr(custPrintLblUsExcelParam.cExcelSavePath);
-
                 if (custPrintLblUsExcelParam.dtPrintLbl != null && custPrintLblUsExcelParam.dtPrintLbl.Rows.Count > 0)
                 {
                     WebClient client = new WebClient();
@@ -78,10 +76,9 @@ namespace CALNERO.SharedUtilities
                         iPrintTimes = Convert.ToInt32(Math.Ceiling(Convert.ToDouble(iTotalRecord) / Convert.ToDouble(iOnePageMaxRecord)));
                     }
 
-                    string cErCodeFieldName = custPrintLblUsExcelParam.cErCodeFieldName;
                     // Each "|"-separated tag must name a column of dtPrintLbl. A missing column
                     // makes the row indexer throw for the first label that has data.
-                    string[] strfileTitle = custPrintLblUsExcelParam.cContentRepTag.Split("|".ToCharArray());
+                    string[] arrRepTags = custPrintLblUsExcelParam.cContentRepTag.Split("|".ToCharArray());
 
                     int iDataIndex = 0;
 
@@ -103,10 +100,9 @@ namespace CALNERO.SharedUtilities
                         // written. Every slot then starts from this same text, with its @tag@
                         // placeholders still in place.
                         string cFullBQText = TypeConverter.NullToStr(worksheetTemp.Cells[custPrintLblUsExcelParam.iContentStartRowIndex, custPrintLblUsExcelParam.iContentStartColIndex].Value);
-                        Cell cell1 = worksheetTemp.Cells[custPrintLblUsExcelParam.iContentStartRowIndex, custPrintLblUsExcelParam.iContentStartColIndex];
-                        Style style = cell1.GetStyle();
+                        Cell contentCell = worksheetTemp.Cells[custPrintLblUsExcelParam.iContentStartRowIndex, custPrintLblUsExcelParam.iContentStartColIndex];
+                        Style style = contentCell.GetStyle();
 
-                        int iCurHight = 0;
                         int iCurNum = 0;
 
                         // Label rows are filled from the bottom row upward, while iCurNum counts
@@ -114,8 +110,6 @@ namespace CALNERO.SharedUtilities
                         // page 0 puts records 0 to 2 in row 1 and records 3 to 5 in row 0.
                         for (int i = (custPrintLblUsExcelParam.iBQRowCount - 1); i >= 0; i--)
                         {
-                            //原始值设置为上次循环同样值
-                            iCurHight = iCurHight + custPrintLblUsExcelParam.iSingleRowBQHeight;
                             int iContentCurRowIndex = custPrintLblUsExcelParam.iContentStartRowIndex + i * custPrintLblUsExcelParam.iRow_Add;
                             int iErCurRowIndex_Start = custPrintLblUsExcelParam.iErStartRowIndex + i * custPrintLblUsExcelParam.iErStart_Row_Add;
                             int iErCurRowIndex_End = custPrintLblUsExcelParam.iErEndRowIndex + i * custPrintLblUsExcelParam.iErEnd_Row_Add;
@@ -126,18 +120,9 @@ namespace CALNERO.SharedUtilities
                                 // running slot count keeps the numbering unbroken across pages;
                                 // for example, page 1 with 6 per page starts at record 6.
                                 iDataIndex = p * iOnePageMaxRecord + iCurNum;
-                                int iErCurColIndex_End = custPrintLblUsExcelParam.iErEnd_Col_Add;
-
-
-
-                                if ((j == custPrintLblUsExcelParam.iBQColCount - 1))
-                                {
-                                    iErCurColIndex_End = iErCurColIndex_End - 1;
-                                }
-
                                 int iContentCurColIndex = custPrintLblUsExcelParam.iContentStartColIndex + j * custPrintLblUsExcelParam.iCol_Add;
                                 int iErCurColIndex_Start = custPrintLblUsExcelParam.iErStartColIndex + j * custPrintLblUsExcelParam.iErStart_Col_Add;
-                                int iErCurColIndex = custPrintLblUsExcelParam.iErEndColIndex + j * custPrintLblUsExcelParam.iErEnd_Col_Add;
+                                int iErCurColIndex_End = custPrintLblUsExcelParam.iErEndColIndex + j * custPrintLblUsExcelParam.iErEnd_Col_Add;
 
                                 // On non-TSC printers, the code image in the last label column
                                 // starts one column further right.
@@ -159,12 +144,12 @@ namespace CALNERO.SharedUtilities
                                 // therefore prints empty labels.
                                 if (custPrintLblUsExcelParam.dtPrintLbl.Rows.Count > iDataIndex)
                                 {
-                                    for (int tempIndex = 0; tempIndex < strfileTitle.Length; tempIndex++)
+                                    for (int tempIndex = 0; tempIndex < arrRepTags.Length; tempIndex++)
                                     {
                                         // Replacement is literal, one tag at a time, in tag order.
                                         // A value that itself contains a later "@tag@" would be
                                         // replaced again.
-                                        cFullBQTextTemp = cFullBQTextTemp.Replace("@" + strfileTitle[tempIndex] + "@", TypeConverter.NullToStr(custPrintLblUsExcelParam.dtPrintLbl.Rows[iDataIndex][strfileTitle[tempIndex]]));
+                                        cFullBQTextTemp = cFullBQTextTemp.Replace("@" + arrRepTags[tempIndex] + "@", TypeConverter.NullToStr(custPrintLblUsExcelParam.dtPrintLbl.Rows[iDataIndex][arrRepTags[tempIndex]]));
                                     }
 
                                     worksheetTemp.Cells[iContentCurRowIndex, iContentCurColIndex].PutValue(cFullBQTextTemp);
@@ -178,22 +163,16 @@ namespace CALNERO.SharedUtilities
                                     // gets no code image. The error text is not passed on.
                                     if (string.IsNullOrEmpty(strQrCodeError) && !string.IsNullOrEmpty(qrImageFilepath))
                                     {
-                                        int x1 = TypeConverter.NullToInt(iErCurRowIndex_Start);
-                                        int y1 = TypeConverter.NullToInt(iErCurColIndex_Start);
-                                        int x2 = TypeConverter.NullToInt(iErCurRowIndex_End);
-                                        int y2 = TypeConverter.NullToInt(iErCurColIndex);
-
                                         // The bytes are fetched through WebClient, so the returned
                                         // path may be a local file path or a URL.
-                                        byte[] bt = client.DownloadData(qrImageFilepath);
-                                        Stream stream = new MemoryStream(bt);
+                                        Stream stream = new MemoryStream(client.DownloadData(qrImageFilepath));
                                         // Decoding the image here makes bytes that are not an
                                         // image throw before anything is added to the sheet.
                                         System.Drawing.Image.FromStream(stream).Dispose();
                                         // The count is taken before Add, so index points at the
                                         // picture just inserted.
                                         int index = pictures.Count;
-                                        pictures.Add(x1, y1, x2, y2, stream);
+                                        pictures.Add(iErCurRowIndex_Start, iErCurColIndex_Start, iErCurRowIndex_End, iErCurColIndex_End, stream);
                                         // The size is set in points from the same values used to
                                         // generate the image. This overrides the size implied by
                                         // the cell anchor.
@@ -209,9 +188,9 @@ namespace CALNERO.SharedUtilities
                                 }
                                 else
                                 {
-                                    for (int tempIndex = 0; tempIndex < strfileTitle.Length; tempIndex++)
+                                    for (int tempIndex = 0; tempIndex < arrRepTags.Length; tempIndex++)
                                     {
-                                        cFullBQTextTemp = cFullBQTextTemp.Replace("@" + strfileTitle[tempIndex] + "@", string.Empty);
+                                        cFullBQTextTemp = cFullBQTextTemp.Replace("@" + arrRepTags[tempIndex] + "@", string.Empty);
                                     }
                                     worksheetTemp.Cells[iContentCurRowIndex, iContentCurColIndex].PutValue(cFullBQTextTemp);
                                 }
@@ -273,8 +252,6 @@ namespace CALNERO.SharedUtilities
 
             try
             {
-                string cExcelOutput = TypeConverter.NullToStr(custPrintLblUsExcelParam.cExcelSavePath);
-
                 if (custPrintLblUsExcelParam.dtPrintLbl != null && custPrintLblUsExcelParam.dtPrintLbl.Rows.Count > 0)
                 {
                     WebClient client = new WebClient();
@@ -297,8 +274,7 @@ namespace CALNERO.SharedUtilities
                         iPrintTimes = Convert.ToInt32(Math.Ceiling(Convert.ToDouble(iTotalRecord) / Convert.ToDouble(iOnePageMaxRecord)));
                     }
 
-                    string cErCodeFieldName = custPrintLblUsExcelParam.cErCodeFieldName;
-                    string[] strfileTitle = custPrintLblUsExcelParam.cContentRepTag.Split("|".ToCharArray());
+                    string[] arrRepTags = custPrintLblUsExcelParam.cContentRepTag.Split("|".ToCharArray());
 
                     int iDataIndex = 0;
 
@@ -313,8 +289,8 @@ namespace CALNERO.SharedUtilities
                         }
 
                         string cFullBQText = TypeConverter.NullToStr(worksheetTemp.Cells[custPrintLblUsExcelParam.iContentStartRowIndex, custPrintLblUsExcelParam.iContentStartColIndex].Value);
-                        Cell cell1 = worksheetTemp.Cells[custPrintLblUsExcelParam.iContentStartRowIndex, custPrintLblUsExcelParam.iContentStartColIndex];
-                        Style style = cell1.GetStyle();
+                        Cell contentCell = worksheetTemp.Cells[custPrintLblUsExcelParam.iContentStartRowIndex, custPrintLblUsExcelParam.iContentStartColIndex];
+                        Style style = contentCell.GetStyle();
 
                         // The number text is read from template row 16, in the first content
                         // column. That block is iFontRow rows high and iCol_Add columns wide.
@@ -323,15 +299,12 @@ namespace CALNERO.SharedUtilities
                         int iEndCol = custPrintLblUsExcelParam.iCol_Add;
 
                         string cBHText = TypeConverter.NullToStr(worksheetTemp.Cells[iBHRow, custPrintLblUsExcelParam.iContentStartColIndex].Value);
-                        Cell cell = worksheetTemp.Cells[iBHRow, custPrintLblUsExcelParam.iContentStartColIndex];
-                        Style style2 = cell.GetStyle();
+                        Cell bhCell = worksheetTemp.Cells[iBHRow, custPrintLblUsExcelParam.iContentStartColIndex];
+                        Style bhStyle = bhCell.GetStyle();
 
-                        int iCurHight = 0;
                         int iCurNum = 0;
                         for (int i = (custPrintLblUsExcelParam.iBQRowCount - 1); i >= 0; i--)
                         {
-                            //原始值设置为上次循环同样值
-                            iCurHight = iCurHight + custPrintLblUsExcelParam.iSingleRowBQHeight;
                             int iContentCurRowIndex = custPrintLblUsExcelParam.iContentStartRowIndex + i * custPrintLblUsExcelParam.iRow_Add;
                             int iBHCurRowIndex = iBHRow + i * custPrintLblUsExcelParam.iRow_Add;
                             // The block width is reset on every row, because the last column
@@ -344,12 +317,6 @@ namespace CALNERO.SharedUtilities
                             for (int j = 0; j < custPrintLblUsExcelParam.iBQColCount; j++)
                             {
                                 iDataIndex = p * iOnePageMaxRecord + iCurNum;
-                                int iErCurColIndex_End = custPrintLblUsExcelParam.iErEnd_Col_Add;
-                                if ((j == custPrintLblUsExcelParam.iBQColCount - 1))
-                                {
-                                    iErCurColIndex_End = iErCurColIndex_End - 1;
-                                }
-
                                 int iContentCurColIndex = custPrintLblUsExcelParam.iContentStartColIndex + j * custPrintLblUsExcelParam.iCol_Add;
                                 int iBHCurColIndex = iContentCurColIndex;
                                 int iErCurColStIndex = 0;
@@ -387,19 +354,19 @@ namespace CALNERO.SharedUtilities
                                 // label row. It must not overlap the shortened main block, or
                                 // Merge can fail.
                                 worksheetTemp.Cells.Merge(iBHCurRowIndex, iBHCurColIndex, iFontRow, iEndCol);
-                                worksheetTemp.Cells[iBHCurRowIndex, iBHCurColIndex].SetStyle(style2);
+                                worksheetTemp.Cells[iBHCurRowIndex, iBHCurColIndex].SetStyle(bhStyle);
                                 worksheetTemp.Cells[iBHCurRowIndex, iBHCurColIndex].PutValue(cBHText);
 
                                 string cFullBQTextTemp = TypeConverter.NullToStr(worksheetTemp.Cells[iContentCurRowIndex, iContentCurColIndex].Value);
                                 string cBHTextTemp = TypeConverter.NullToStr(worksheetTemp.Cells[iBHCurRowIndex, iBHCurColIndex].Value);
                                 if (custPrintLblUsExcelParam.dtPrintLbl.Rows.Count > iDataIndex)
                                 {
-                                    for (int tempIndex = 0; tempIndex < strfileTitle.Length; tempIndex++)
+                                    for (int tempIndex = 0; tempIndex < arrRepTags.Length; tempIndex++)
                                     {
-                                        cFullBQTextTemp = cFullBQTextTemp.Replace("@" + strfileTitle[tempIndex] + "@", TypeConverter.NullToStr(custPrintLblUsExcelParam.dtPrintLbl.Rows[iDataIndex][strfileTitle[tempIndex]]));
+                                        cFullBQTextTemp = cFullBQTextTemp.Replace("@" + arrRepTags[tempIndex] + "@", TypeConverter.NullToStr(custPrintLblUsExcelParam.dtPrintLbl.Rows[iDataIndex][arrRepTags[tempIndex]]));
                                         // Both blocks are filled from the same record and tag
                                         // list, so a tag may appear in either one.
-                                        cBHTextTemp = cBHTextTemp.Replace("@" + strfileTitle[tempIndex] + "@", TypeConverter.NullToStr(custPrintLblUsExcelParam.dtPrintLbl.Rows[iDataIndex][strfileTitle[tempIndex]]));
+                                        cBHTextTemp = cBHTextTemp.Replace("@" + arrRepTags[tempIndex] + "@", TypeConverter.NullToStr(custPrintLblUsExcelParam.dtPrintLbl.Rows[iDataIndex][arrRepTags[tempIndex]]));
                                     }
 
                                     worksheetTemp.Cells[iContentCurRowIndex, iContentCurColIndex].PutValue(cFullBQTextTemp);
@@ -410,16 +377,10 @@ namespace CALNERO.SharedUtilities
 
                                     if (string.IsNullOrEmpty(strQrCodeError) && !string.IsNullOrEmpty(qrImageFilepath))
                                     {
-                                        int x1 = TypeConverter.NullToInt(iErCurRowIndex_Start);
-                                        int y1 = TypeConverter.NullToInt(iErCurColStIndex);
-                                        int x2 = TypeConverter.NullToInt(iErCurRowIndex_End);
-                                        int y2 = TypeConverter.NullToInt(iErCurColEnIndex);
-
-                                        byte[] bt = client.DownloadData(qrImageFilepath);
-                                        Stream stream = new MemoryStream(bt);
+                                        Stream stream = new MemoryStream(client.DownloadData(qrImageFilepath));
                                         System.Drawing.Image.FromStream(stream).Dispose();
                                         int index = pictures.Count;
-                                        pictures.Add(x1, y1, x2, y2, stream);
+                                        pictures.Add(iErCurRowIndex_Start, iErCurColStIndex, iErCurRowIndex_End, iErCurColEnIndex, stream);
                                         pictures[index].WidthPt = custPrintLblUsExcelParam.iERCodeWidth;
                                         pictures[index].HeightPt = custPrintLblUsExcelParam.iERCodeHeight;
                                         // 可以指定图片在所在区域的对应位置和偏移量
@@ -431,10 +392,10 @@ namespace CALNERO.SharedUtilities
                                 }
                                 else
                                 {
-                                    for (int tempIndex = 0; tempIndex < strfileTitle.Length; tempIndex++)
+                                    for (int tempIndex = 0; tempIndex < arrRepTags.Length; tempIndex++)
                                     {
-                                        cFullBQTextTemp = cFullBQTextTemp.Replace("@" + strfileTitle[tempIndex] + "@", string.Empty);
-                                        cBHTextTemp = cBHTextTemp.Replace("@" + strfileTitle[tempIndex] + "@", string.Empty);
+                                        cFullBQTextTemp = cFullBQTextTemp.Replace("@" + arrRepTags[tempIndex] + "@", string.Empty);
+                                        cBHTextTemp = cBHTextTemp.Replace("@" + arrRepTags[tempIndex] + "@", string.Empty);
                                     }
                                     worksheetTemp.Cells[iContentCurRowIndex, iContentCurColIndex].PutValue(cFullBQTextTemp);
                                     worksheetTemp.Cells[iBHCurRowIndex, iBHCurColIndex].PutValue(cBHTextTemp);
@@ -507,8 +468,6 @@ namespace CALNERO.SharedUtilities
 
             try
             {
-                string cExcelOutput = TypeConverter.NullToStr(custPrintLblUsExcelParam.cExcelSavePath);
-
                 if (custPrintLblUsExcelParam.dtPrintLbl != null && custPrintLblUsExcelParam.dtPrintLbl.Rows.Count > 0)
                 {
                     WebClient client = new WebClient();
@@ -531,8 +490,7 @@ namespace CALNERO.SharedUtilities
                         iPrintTimes = Convert.ToInt32(Math.Ceiling(Convert.ToDouble(iTotalRecord) / Convert.ToDouble(iOnePageMaxRecord)));
                     }
 
-                    string cErCodeFieldName = custPrintLblUsExcelParam.cErCodeFieldName;
-                    string[] strfileTitle = custPrintLblUsExcelParam.cContentRepTag.Split("|".ToCharArray());
+                    string[] arrRepTags = custPrintLblUsExcelParam.cContentRepTag.Split("|".ToCharArray());
 
                     int iDataIndex = 0;
 
@@ -547,8 +505,8 @@ namespace CALNERO.SharedUtilities
                         }
 
                         string cFullBQText = TypeConverter.NullToStr(worksheetTemp.Cells[custPrintLblUsExcelParam.iContentStartRowIndex, custPrintLblUsExcelParam.iContentStartColIndex].Value);
-                        Cell cell1 = worksheetTemp.Cells[custPrintLblUsExcelParam.iContentStartRowIndex, custPrintLblUsExcelParam.iContentStartColIndex];
-                        Style style = cell1.GetStyle();
+                        Cell contentCell = worksheetTemp.Cells[custPrintLblUsExcelParam.iContentStartRowIndex, custPrintLblUsExcelParam.iContentStartColIndex];
+                        Style style = contentCell.GetStyle();
 
                         int iBHRow = 12;//第几行显示编号
                         int iFontRow = 18;
@@ -557,15 +515,12 @@ namespace CALNERO.SharedUtilities
                         int iEndCol = 11;
 
                         string cBHText = TypeConverter.NullToStr(worksheetTemp.Cells[iBHRow, custPrintLblUsExcelParam.iContentStartColIndex].Value);
-                        Cell cell = worksheetTemp.Cells[iBHRow, custPrintLblUsExcelParam.iContentStartColIndex];
-                        Style style2 = cell.GetStyle();
+                        Cell bhCell = worksheetTemp.Cells[iBHRow, custPrintLblUsExcelParam.iContentStartColIndex];
+                        Style bhStyle = bhCell.GetStyle();
 
-                        int iCurHight = 0;
                         int iCurNum = 0;
                         for (int i = (custPrintLblUsExcelParam.iBQRowCount - 1); i >= 0; i--)
                         {
-                            //原始值设置为上次循环同样值
-                            iCurHight = iCurHight + custPrintLblUsExcelParam.iSingleRowBQHeight;
                             int iContentCurRowIndex = custPrintLblUsExcelParam.iContentStartRowIndex + i * custPrintLblUsExcelParam.iRow_Add;
                             int iBHCurRowIndex = iBHRow + i * custPrintLblUsExcelParam.iRow_Add;
                             iEndCol = 11;
@@ -576,12 +531,6 @@ namespace CALNERO.SharedUtilities
                             for (int j = 0; j < custPrintLblUsExcelParam.iBQColCount; j++)
                             {
                                 iDataIndex = p * iOnePageMaxRecord + iCurNum;
-                                int iErCurColIndex_End = custPrintLblUsExcelParam.iErEnd_Col_Add;
-                                if ((j == custPrintLblUsExcelParam.iBQColCount - 1))
-                                {
-                                    iErCurColIndex_End = iErCurColIndex_End - 1;
-                                }
-
                                 int iContentCurColIndex = custPrintLblUsExcelParam.iContentStartColIndex + j * custPrintLblUsExcelParam.iCol_Add;
                                 int iBHCurColIndex = iContentCurColIndex;
                                 int iErCurColStIndex = 0;
@@ -614,17 +563,17 @@ namespace CALNERO.SharedUtilities
                                 worksheetTemp.Cells[iContentCurRowIndex, iContentCurColIndex].PutValue(cFullBQText);
 
                                 worksheetTemp.Cells.Merge(iBHCurRowIndex, iBHCurColIndex, iFontRow, iEndCol);
-                                worksheetTemp.Cells[iBHCurRowIndex, iBHCurColIndex].SetStyle(style2);
+                                worksheetTemp.Cells[iBHCurRowIndex, iBHCurColIndex].SetStyle(bhStyle);
                                 worksheetTemp.Cells[iBHCurRowIndex, iBHCurColIndex].PutValue(cBHText);
 
                                 string cFullBQTextTemp = TypeConverter.NullToStr(worksheetTemp.Cells[iContentCurRowIndex, iContentCurColIndex].Value);
                                 string cBHTextTemp = TypeConverter.NullToStr(worksheetTemp.Cells[iBHCurRowIndex, iBHCurColIndex].Value);
                                 if (custPrintLblUsExcelParam.dtPrintLbl.Rows.Count > iDataIndex)
                                 {
-                                    for (int tempIndex = 0; tempIndex < strfileTitle.Length; tempIndex++)
+                                    for (int tempIndex = 0; tempIndex < arrRepTags.Length; tempIndex++)
                                     {
-                                        cFullBQTextTemp = cFullBQTextTemp.Replace("@" + strfileTitle[tempIndex] + "@", TypeConverter.NullToStr(custPrintLblUsExcelParam.dtPrintLbl.Rows[iDataIndex][strfileTitle[tempIndex]]));
-                                        cBHTextTemp = cBHTextTemp.Replace("@" + strfileTitle[tempIndex] + "@", TypeConverter.NullToStr(custPrintLblUsExcelParam.dtPrintLbl.Rows[iDataIndex][strfileTitle[tempIndex]]));
+                                        cFullBQTextTemp = cFullBQTextTemp.Replace("@" + arrRepTags[tempIndex] + "@", TypeConverter.NullToStr(custPrintLblUsExcelParam.dtPrintLbl.Rows[iDataIndex][arrRepTags[tempIndex]]));
+                                        cBHTextTemp = cBHTextTemp.Replace("@" + arrRepTags[tempIndex] + "@", TypeConverter.NullToStr(custPrintLblUsExcelParam.dtPrintLbl.Rows[iDataIndex][arrRepTags[tempIndex]]));
                                     }
 
                                     worksheetTemp.Cells[iContentCurRowIndex, iContentCurColIndex].PutValue(cFullBQTextTemp);
@@ -635,16 +584,10 @@ namespace CALNERO.SharedUtilities
 
                                     if (string.IsNullOrEmpty(strQrCodeError) && !string.IsNullOrEmpty(qrImageFilepath))
                                     {
-                                        int x1 = TypeConverter.NullToInt(iErCurRowIndex_Start);
-                                        int y1 = TypeConverter.NullToInt(iErCurColStIndex);
-                                        int x2 = TypeConverter.NullToInt(iErCurRowIndex_End);
-                                        int y2 = TypeConverter.NullToInt(iErCurColEnIndex);
-
-                                        byte[] bt = client.DownloadData(qrImageFilepath);
-                                        Stream stream = new MemoryStream(bt);
+                                        Stream stream = new MemoryStream(client.DownloadData(qrImageFilepath));
                                         System.Drawing.Image.FromStream(stream).Dispose();
                                         int index = pictures.Count;
-                                        pictures.Add(x1, y1, x2, y2, stream);
+                                        pictures.Add(iErCurRowIndex_Start, iErCurColStIndex, iErCurRowIndex_End, iErCurColEnIndex, stream);
                                         pictures[index].WidthPt = custPrintLblUsExcelParam.iERCodeWidth;
                                         pictures[index].HeightPt = custPrintLblUsExcelParam.iERCodeHeight;
                                         // 可以指定图片在所在区域的对应位置和偏移量
@@ -656,10 +599,10 @@ namespace CALNERO.SharedUtilities
                                 }
                                 else
                                 {
-                                    for (int tempIndex = 0; tempIndex < strfileTitle.Length; tempIndex++)
+                                    for (int tempIndex = 0; tempIndex < arrRepTags.Length; tempIndex++)
                                     {
-                                        cFullBQTextTemp = cFullBQTextTemp.Replace("@" + strfileTitle[tempIndex] + "@", string.Empty);
-                                        cBHTextTemp = cBHTextTemp.Replace("@" + strfileTitle[tempIndex] + "@", string.Empty);
+                                        cFullBQTextTemp = cFullBQTextTemp.Replace("@" + arrRepTags[tempIndex] + "@", string.Empty);
+                                        cBHTextTemp = cBHTextTemp.Replace("@" + arrRepTags[tempIndex] + "@", string.Empty);
                                     }
                                     worksheetTemp.Cells[iContentCurRowIndex, iContentCurColIndex].PutValue(cFullBQTextTemp);
                                     worksheetTemp.Cells[iBHCurRowIndex, iBHCurColIndex].PutValue(cBHTextTemp);
