@@ -22,13 +22,6 @@ namespace CALNERO.SharedUtilities
             return element != null ? element.Value : value.ToString();
         }
 
-        public static int NullToInt(object value)
-        {
-            int result;
-            int.TryParse(NullToStr(value), NumberStyles.Any, CultureInfo.CurrentCulture, out result);
-            return result;
-        }
-
         /// <summary>
         /// True for true, 1, "1" and "true" (any case); false for everything else.
         /// </summary>
@@ -42,13 +35,6 @@ namespace CALNERO.SharedUtilities
         {
             decimal result;
             decimal.TryParse(NullToStr(value), NumberStyles.Any, CultureInfo.CurrentCulture, out result);
-            return result;
-        }
-
-        public static double NullToDbl(object value)
-        {
-            double result;
-            double.TryParse(NullToStr(value), NumberStyles.Any, CultureInfo.CurrentCulture, out result);
             return result;
         }
 

@@ -11,10 +11,8 @@ namespace CALNERO.SharedUtilities.Tests
         {
             Assert.Equal(string.Empty, TypeConverter.NullToStr(null));
             Assert.Equal(string.Empty, TypeConverter.NullToStr(DBNull.Value));
-            Assert.Equal(0, TypeConverter.NullToInt(DBNull.Value));
             Assert.False(TypeConverter.NullToBool(null));
             Assert.Equal(0m, TypeConverter.NullToDec(null));
-            Assert.Equal(0d, TypeConverter.NullToDbl(DBNull.Value));
             Assert.Equal(DateTime.MinValue, TypeConverter.NullToDateTime(null));
         }
 
@@ -37,9 +35,6 @@ namespace CALNERO.SharedUtilities.Tests
             Assert.True(TypeConverter.NullToBool("True"));
             Assert.False(TypeConverter.NullToBool("0"));
             Assert.False(TypeConverter.NullToBool("yes"));
-            Assert.Equal(42, TypeConverter.NullToInt("42"));
-            Assert.Equal(0, TypeConverter.NullToInt("4x"));
-            Assert.Equal(100 / 25.4, TypeConverter.NullToDbl(100 / 25.4), 10);
             Assert.Equal(-3.25m, TypeConverter.NullToDec("-3.25"));
         }
     }
